@@ -10,7 +10,7 @@ using UserModule_STREAM_ROUTING_;
 
 public class Host
 {
-    public readonly Dictionary<string, Signal> Signals = new Dictionary<string, Signal>();
+    private readonly Dictionary<string, Signal> Signals = new Dictionary<string, Signal>();
 
     public Host(string name, SplusObject module)
     {
