@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using Crestron.Logos.SplusObjects;
 using UserModule_MATROXCONVERTIP;
@@ -9,14 +11,20 @@ public class DeviceFixture : IDisposable
 {
     public const int Port = 18443;
     public readonly Device Device = new Device(Port, "admin", "secret", "receiver");
+    private readonly X509Certificate2 Certificate = X509Certificate2.CreateFromPem(File.ReadAllText("device.crt"));
+    private readonly X509Store Trusted = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
 
     public DeviceFixture()
     {
+        Trusted.Open(OpenFlags.ReadWrite);
+        Trusted.Add(Certificate);
         Device.App.StartAsync().Wait();
     }
 
     public void Dispose()
     {
+        Trusted.Remove(Certificate);
+        Trusted.Dispose();
         Device.App.StopAsync().Wait();
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for a Matrox ConvertIP device: the REST endpoints that MatroxCIP calls, served on 127.0.0.1 over HTTPS
-// with a self-signed certificate made at start, its state kept in memory. It prints one line for each request.
+// with a self-signed certificate made at start and written to device.crt in the folder it runs in, for the client to
+// trust; its state is kept in memory. It prints one line for each request.
 // Command line: [port] [username] [password] [receiver|transmitter], by default 8443 admin admin receiver.
 using System;
 using System.Collections.Generic;
@@ -38,8 +39,13 @@ public class Device
         IsRX = role == "receiver";
         using RSA key = RSA.Create(2048);
         CertificateRequest request = new CertificateRequest("CN=localhost", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+        SubjectAlternativeNameBuilder names = new SubjectAlternativeNameBuilder();
+        names.AddIpAddress(IPAddress.Loopback);
+        names.AddDnsName("localhost");
+        request.CertificateExtensions.Add(names.Build());
         using X509Certificate2 made = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(1));
         X509Certificate2 certificate = X509CertificateLoader.LoadPkcs12(made.Export(X509ContentType.Pfx), null);
+        File.WriteAllText("device.crt", certificate.ExportCertificatePem());
 
         WebApplicationBuilder builder = WebApplication.CreateBuilder();
         builder.Logging.ClearProviders();

@@ -111,8 +111,8 @@ namespace ConvertIP
 
             gnProcessing = false;
 
-            socketClient.PeerVerification = false;
-            socketClient.HostVerification = false;
+            socketClient.PeerVerification = true;
+            socketClient.HostVerification = true;
 
             string uri = string.Format("https://{0}/api/version", gsIPAddress);
             heartbeatRequest.Url.Parse(uri);
