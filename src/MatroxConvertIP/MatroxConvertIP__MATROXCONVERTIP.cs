@@ -53,7 +53,7 @@ namespace UserModule_MATROXCONVERTIP
         {
             
             __context__.SourceCodeLine = 123;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.BoolToInt (Functions.TestForTrue( Functions.BoolToInt((IP_HOSTNAME  !=  "" )) )  &&  Functions.TestForTrue ( Functions.BoolToInt( USERNAME  !=  "" ) ))  &&  Functions.TestForTrue ( Functions.BoolToInt( PASSWORD  !=  "" ) ))  )) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (Functions.TestForTrue( Functions.BoolToInt((IP_HOSTNAME  !=  "" )) )  &&  Functions.TestForTrue ( Functions.BoolToInt( USERNAME  !=  "" ) )) )  &&  Functions.TestForTrue ( Functions.BoolToInt( PASSWORD  !=  "" ) ))  )) ) 
                 { 
                 __context__.SourceCodeLine = 125;
                 MCIP . Init ( ((IP_HOSTNAME).ToString()), ((USERNAME).ToString()), ((PASSWORD).ToString()) ) ; 

@@ -12,15 +12,9 @@ namespace Crestron.Logos.SplusLibrary
             return value != 0;
         }
 
-        public static bool TestForTrue(bool value)
+        public static int BoolToInt(bool value)
         {
-            return value;
-        }
-
-        // MATROXCONVERTIP hands BoolToInt's result to && as well as to TestForTrue: it stays a truth value.
-        public static bool BoolToInt(bool value)
-        {
-            return value;
+            return value ? 1 : 0;
         }
 
         public static int Not(int value)
