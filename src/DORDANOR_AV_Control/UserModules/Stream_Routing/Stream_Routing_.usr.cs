@@ -23,15 +23,14 @@ namespace UserModule_STREAM_ROUTING_
         object DESTINATION__OnChange_0(object __EventInfo__)
         
             { 
-            SignalEventArgs __SPlusTemporaryEventVariable__;
-            __SPlusTemporaryEventVariable__ = (SignalEventArgs)__EventInfo__;
+            SignalEventArgs __eInfo__ = (SignalEventArgs)__EventInfo__;
             try 
                 { 
-                SplusExecutionContext __context__ = SplusThreadStartCode(__SPlusTemporaryEventVariable__);
+                SplusExecutionContext __context__ = SplusThreadStartCode(__eInfo__);
                 ushort CHANGELOCATION = 0;
                 
                 __context__.SourceCodeLine = 77;
-                CHANGELOCATION = (ushort) ( Functions.GetLastModifiedArrayIndex ( __SPlusTemporaryEventVariable__ ) ) ; 
+                CHANGELOCATION = (ushort) ( Functions.GetLastModifiedArrayIndex ( __eInfo__ ) ) ; 
                 __context__.SourceCodeLine = 79;
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( DESTINATION_ [ CHANGELOCATION ] . UshortValue == 0 ) )  ) ) 
                     { 
@@ -59,7 +58,7 @@ namespace UserModule_STREAM_ROUTING_
                 }
                 
             catch (Exception e) { ObjectCatchHandler(e); }
-            finally { ObjectFinallyHandler(__SPlusTemporaryEventVariable__); }
+            finally { ObjectFinallyHandler(__eInfo__); }
             return this;
             
         }
@@ -67,16 +66,15 @@ namespace UserModule_STREAM_ROUTING_
     object STREAM_ACTIVE__OnChange_1(object __EventInfo__)
     
         { 
-        SignalEventArgs __SPlusTemporaryEventVariable__;
-        __SPlusTemporaryEventVariable__ = (SignalEventArgs)__EventInfo__;
+        SignalEventArgs __eInfo__ = (SignalEventArgs)__EventInfo__;
         try 
             { 
-            SplusExecutionContext __context__ = SplusThreadStartCode(__SPlusTemporaryEventVariable__);
+            SplusExecutionContext __context__ = SplusThreadStartCode(__eInfo__);
             ushort CHANGELOCATION = 0;
             ushort J = 0;
             
             __context__.SourceCodeLine = 97;
-            CHANGELOCATION = (ushort) ( Functions.GetLastModifiedArrayIndex ( __SPlusTemporaryEventVariable__ ) ) ; 
+            CHANGELOCATION = (ushort) ( Functions.GetLastModifiedArrayIndex ( __eInfo__ ) ) ; 
             __context__.SourceCodeLine = 99;
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( STREAM_ACTIVE_ [ CHANGELOCATION ] == ""))  ) ) 
                 { 
@@ -110,7 +108,7 @@ namespace UserModule_STREAM_ROUTING_
             }
             
         catch (Exception e) { ObjectCatchHandler(e); }
-        finally { ObjectFinallyHandler(__SPlusTemporaryEventVariable__); }
+        finally { ObjectFinallyHandler(__eInfo__); }
         return this;
         
     }
