@@ -64,7 +64,7 @@ namespace UserModule_MATROXCONVERTIP
                 __context__.SourceCodeLine = 129;
                 ERROR  .UpdateValue ( "Connection data is incomplete. Check IP, username and password"  ) ; 
                 __context__.SourceCodeLine = 130;
-                SHOW_ERROR  .Value = (int) ( 1 ) ; 
+                SHOW_ERROR  .Value = (ushort) ( 1 ) ; 
                 } 
             
             
