@@ -369,15 +369,15 @@ namespace UserModule_MATROXCONVERTIP
             try
             {
                 SplusExecutionContext __context__ = SplusSimplSharpDelegateThreadStartCode();
-                UInt16  hDeviceType = 0;
+                UInt16  nDeviceType = 0;
                 
                 
                 __context__.SourceCodeLine = 290;
                 
                 __context__.SourceCodeLine = 294;
-                hDeviceType = (ushort) ( MCIP.nDeviceType) ; 
+                nDeviceType = (ushort) ( MCIP.nDeviceType) ; 
                 __context__.SourceCodeLine = 296;
-                if ( Functions.TestForTrue  ( ( hDeviceType)  ) ) 
+                if ( Functions.TestForTrue  ( ( nDeviceType)  ) ) 
                     {
                     __context__.SourceCodeLine = 298;
                     DEVICE_IS_TRANSMITTER  .Value = (ushort) ( 0 ) ; 
